@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MultiplierController : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class MusicSingleton : MonoBehaviour {
+
+	public MusicSingleton() {}
+
+	private static MusicSingleton instance = null;
+	public static MusicSingleton Instance{
+		get { return instance; }
+	}
+		
+	/// <summary>
+	/// The first instance survives scene loads. Later copies destroy themselves before reaching
+	/// DontDestroyOnLoad.
+	/// </summary>
+	void Awake() {
+		if(instance != null && instance != this){
+			Destroy(this.gameObject);
+			return;
+		} else {
+			instance = this;
+		}
+		DontDestroyOnLoad (this.gameObject);
+	}
+}
