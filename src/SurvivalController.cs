@@ -142,8 +142,8 @@ public class SurvivalController : GameModeController
 
     public GameObject[] setEnemies()
     {
-        // The order defines which enemy sits at each pool index. Index 8 appears twice and 6 is
-        // absent, and gameController.enemies needs at least 12 entries.
+        // The order defines which enemy sits at each pool index: the three normal enemies, then
+        // each world's other types, and gameController.enemies needs at least 12 entries.
         GameObject[] enemies = {
             gameController.enemies[0],
             gameController.enemies[4],
@@ -152,8 +152,8 @@ public class SurvivalController : GameModeController
             gameController.enemies[2],
             gameController.enemies[3],
             gameController.enemies[5],
+            gameController.enemies[6],
             gameController.enemies[7],
-            gameController.enemies[8],
             gameController.enemies[9],
             gameController.enemies[10],
             gameController.enemies[11]};
