@@ -44,6 +44,8 @@ public class PlayerController : MonoBehaviour {
         gameController = GameObject.FindWithTag("GameController").GetComponent<GameController>();
         playerMover = GetComponent<GameObjectMover>();
         playerMovementController = GetComponent<PlayerMovementController>();
+        // Starts in the lane its LaneController placed it in; MovePlayer keeps the two in step.
+        lane = GetComponent<LaneController>().getCurrentLane();
         // The sprite animator sits on the first child, so child order in the prefab matters.
         playerSpriteAnimator = gameObject.transform.GetChild(0).gameObject.GetComponent<Animator>();
         animator = GetComponent<Animator>();
