@@ -50,6 +50,8 @@ public class BossController : MonoBehaviour
 
         StartCoroutine(Introduction());  
         StartCoroutine(Armor());
+        // Movement and armour run from the start, so the boss starts out activated.
+        isActivated = true;
         // Marks the boss fight as started for the game controller.
         gameController.HasBossSpawned = true;
         StartCoroutine(CheckAudio(0.5f));
