@@ -106,6 +106,7 @@ public static partial class Scenes
         AccountController signedOut = Obj("SignedOut", googlePlay).AddComponent<AccountController>();
         signedOut.forLogIn = true;
         signedOut.userInterfaces = new[] { Button("SignIn", signedOut.transform, Calls(play, "SignIn")) };
+        Label("SignInText", signedOut.userInterfaces[0].transform, "Sign in to Google Play");
         AccountController signedIn = Obj("SignedIn", googlePlay).AddComponent<AccountController>();
         signedIn.userInterfaces = new[]
         {
@@ -114,6 +115,7 @@ public static partial class Scenes
             Button("ComboLeaderboard", signedIn.transform, Calls(play, "ShowComboLeaderboard")),
             Button("Achievements", signedIn.transform, Calls(play, "ShowAchievements")),
         };
+        foreach (GameObject button in signedIn.userInterfaces) Label(button.name + "Text", button.transform, button.name);
 
         // Options: mute (images [0] muted, [1] sound on) and clear data.
         GameObject mute = Button("Mute", options);

@@ -110,6 +110,7 @@ public class Session
             if (image != null && image.enabled && o.name.EndsWith("Fill"))
                 output.WriteLine(o.name.Substring(0, o.name.Length - 4) + " bar: " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
         }
+        output.WriteLine("Sound volume: " + AudioListener.volume.ToString("0.0", CultureInfo.InvariantCulture));
         GameObject player = GameObject.FindWithTag("Player");
         foreach (string container in new[] { "Enemies", "WorldObjects" })
         {
