@@ -7,7 +7,8 @@ using UnityEngine.UI;
 // story's dialogs at the start of a run. A dialog shows its line in the Text `Dialog`; `click Next`
 // pages it (once per 1.5 s). The two-speaker dialogs also have a lower box (`Dialog-Down`,
 // `Next-Down`, `Portrait-Down`) that their Unity animation shows in turn with the upper one; here
-// it stays hidden, so a line shows once.
+// it stays hidden, so a line shows once. CutScene3's creatures are tapped with `tap Earthling-1`
+// (-2, -3) and `tap Earthling`; CutScene4's power-ups come along the lanes.
 public static partial class Scenes
 {
     // The earth boss's unlock screen (the boss builder calls it).
@@ -30,7 +31,7 @@ public static partial class Scenes
         story.sequenceManager = gameControllerObject.GetComponent<SequenceManager>();
         story.opening = new[] { Dialog<CutScene6Manager>("CutScene6").gameObject, Dialog<CutScene7>("CutScene7").gameObject, BuildCutScene3() };
         CutScene4Manager cutScene4 = Dialog<CutScene4Manager>("CutScene4");
-        DialogStage stage = Stage(cutScene4, cutScene4.upButton, cutScene4.downButton);
+        DialogStage stage = cutScene4.gameObject.AddComponent<DialogStage>();
         // Timed power-ups (they set PerkDuration, which CutScene4 waits for), one per lane.
         GameObject[] powerups = gameControllerObject.GetComponent<GameController>().powerups;
         stage.powerUps = System.Array.FindAll(powerups, p => p.name == "PowerUp-DoubleDamage" || p.name == "PowerUp-Ethereality" || p.name == "PowerUp-Regen");
@@ -57,7 +58,8 @@ public static partial class Scenes
         }
         enemies.SetActive(false);
         cutScene.poolableObjects = children.ToArray();
-        DialogStage stage = Stage(cutScene, cutScene.upButton, cutScene.downButton);
+        DialogStage stage = cutScene.gameObject.AddComponent<DialogStage>();
+        stage.buttons = new[] { cutScene.upButton, cutScene.downButton };
         stage.enemies = enemies.transform;
         stage.lessonEnemy = TutorialEnemy("Earthling");
         return cutScene.gameObject;
@@ -69,13 +71,6 @@ public static partial class Scenes
         GameObject enemy = EnemyPrefab(name, 0, 0, true);
         enemy.GetComponent<LaneController>().zPosition = -8;
         return enemy;
-    }
-
-    static DialogStage Stage(CutSceneController cutScene, params GameObject[] buttons)
-    {
-        DialogStage stage = cutScene.gameObject.AddComponent<DialogStage>();
-        stage.buttons = buttons;
-        return stage;
     }
 
     // A dialog prefab: Animator, the cutscene, its countdown if it has one, and its boxes. The fields

@@ -202,7 +202,9 @@ public static partial class Scenes
 
     static GameObject BuildHud(GameController game, GameObject[] touches)
     {
-        GameObject hud = Obj("HUD", null, "GameUI");
+        // The dialogs look the HUD up by this tag while the game is paused, so it sits on the canvas
+        // above the HUD panel that GameController hides and shows.
+        GameObject hud = Obj("HUD", Obj("HUDCanvas", null, "GameUI").transform);
         string[] values = { "Distance", "Coins", "Score", "Multiplier" };
         for (int i = 0; i < values.Length; i++)
             Label(values[i], hud.transform).gameObject.AddComponent<TextValueController>().textID = i;

@@ -112,19 +112,18 @@ public class Session
         }
         output.WriteLine("Sound volume: " + AudioListener.volume.ToString("0.0", CultureInfo.InvariantCulture));
         GameObject player = GameObject.FindWithTag("Player");
-        foreach (string container in new[] { "Enemies", "WorldObjects" })
+        if (player == null) return;
+        // The boss and the enemies wherever they are (the dialogs keep their own), then what lies on
+        // the road.
+        GameObject road = GameObject.FindWithTag("WorldObjects");
+        var children = Enumerable.Range(0, road == null ? 0 : road.transform.childCount).Select(i => road.transform.GetChild(i).gameObject);
+        foreach (GameObject item in GameObject.FindGameObjectsWithTag("Boss").Concat(GameObject.FindGameObjectsWithTag("Enemy")).Concat(children).Where(o => o.activeSelf))
         {
-            GameObject holder = player == null ? null : GameObject.FindWithTag(container);
-            if (holder == null) continue;
-            for (int i = 0; i < holder.transform.childCount; i++)
-            {
-                GameObject child = holder.transform.GetChild(i).gameObject;
-                if (!child.activeSelf) continue;
-                LaneController lane = child.GetComponent<LaneController>();
-                float ahead = player.transform.position.z - child.transform.position.z;
-                output.WriteLine(container + ": " + child.name + (lane != null ? " lane " + lane.getCurrentLane() : "")
-                    + ", " + ahead.ToString("0.0", CultureInfo.InvariantCulture) + " ahead");
-            }
+            LaneController lane = item.GetComponent<LaneController>();
+            float ahead = player.transform.position.z - item.transform.position.z;
+            string kind = item.CompareTag("Boss") ? "Boss: " : item.CompareTag("Enemy") ? "Enemies: " : "WorldObjects: ";
+            output.WriteLine(kind + item.name + (lane != null ? " lane " + lane.getCurrentLane() : "")
+                + ", " + ahead.ToString("0.0", CultureInfo.InvariantCulture) + " ahead");
         }
     }
 }
