@@ -11,6 +11,8 @@ public class GameStartController : MonoBehaviour
     /// </summary>
     private void Awake()
     {
+        // Reads the saved values first: the posts below read them from memory.
+        DataManager.LoadValues();
         InitializeGooglePlayGames();
         PostToGooglePlayServices();
 
