@@ -19,20 +19,35 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        Host.Reset();
-        PlayGamesPlatform.Reset();
         Advertisement.Result = ShowResult.Finished;
         Host.Log = message => { };
         Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "runner-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Host.PersistentDataPath);
+        Quit();
+        UnityEngine.Random.InitState(7);
+        session = new Session(output);
+    }
+
+    // The app ends: the engine, the sign-in service and the game's memory start anew; the save
+    // folder stays.
+    void Quit()
+    {
+        Host.Reset();
+        PlayGamesPlatform.Reset();
         SaveLoadManager.objectsList = null;
         DataManager.IntegerValues.Clear();
         DataManager.FloatValues.Clear();
         DataManager.StringValues.Clear();
         DataManager.BooleanValues.Clear();
-        UnityEngine.Random.InitState(7);
         Scenes.Register();
-        session = new Session(output);
+    }
+
+    // The app starts again from what it saved, on the Menu.
+    protected void Restart()
+    {
+        Assert.Equal(0, Host.ErrorCount);
+        Quit();
+        Load("Menu");
     }
 
     public void Dispose()

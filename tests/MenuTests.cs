@@ -22,7 +22,7 @@ public class StartUpTests : GameTest
         DataManager.SetInt("FarthestDistance", 1000);
         DataManager.SetInt("FireForm-Unlocked", 1);
         DataManager.SetInt("ResumeCost", 1200);
-        Load("Menu");
+        Restart();
         string shown = Run("click ScoreLeaderboard", "click ComboLeaderboard", "click Achievements");
         Assert.Contains("leaderboard_score: 900", shown);
         Assert.Contains("leaderboard_combo: 40", shown);
@@ -286,20 +286,6 @@ public class SaveDataTests : GameTest
 {
     [Serializable]
     public class Foreign { public int coins = 5000; }
-
-    void Restart()
-    {
-        Assert.Equal(0, Host.ErrorCount);
-        Host.Reset();
-        PlayGamesPlatform.Reset();
-        SaveLoadManager.objectsList = null;
-        DataManager.IntegerValues.Clear();
-        DataManager.FloatValues.Clear();
-        DataManager.StringValues.Clear();
-        DataManager.BooleanValues.Clear();
-        Scenes.Register();
-        Load("Menu");
-    }
 
     static void Write(object root)
     {
