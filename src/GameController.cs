@@ -368,6 +368,9 @@ public class GameController : MonoBehaviour {
     public void ChangeWorld(int index) {
         //Change the world by destroying the current world and place down the next world.
         if (GameObject.FindWithTag("WorldHolder") != null) {
+            // Clears the current world first, so what lies in it goes back to the pool rather
+            // than being destroyed with it.
+            CleanWorld();
             Destroy(GameObject.FindWithTag("WorldHolder"));
         }
         // ChangeWorld runs from Awake, before Start caches the containers, so ClearWorld looks
