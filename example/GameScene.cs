@@ -116,10 +116,10 @@ public static partial class Scenes
         pooler.iceObstacleDestroyAnimation = gameIceDestroy;
         pooler.explosion = gameExplosion;
         pooler.maxEnemies = 12;
-        pooler.maxObstacles = 6;
+        pooler.maxObstacles = 8;
         pooler.maxPowerups = 3;
         pooler.maxPowerUpIndicators = 2;
-        pooler.maxCoins = 4;
+        pooler.maxCoins = 6;
         pooler.maxTouchEffects = 6;
         pooler.maxExplosion = 6;
         pooler.maxDeathAnimation = 8;
