@@ -188,6 +188,7 @@ public static partial class Scenes
         GameObject pet = Host.Prefab("Pet-1");
         pet.tag = "Pet";
         pet.AddComponent<Animator>();
+        pet.AddComponent<Text>().text = "Pet 1 runs beside the player";
         player.AddComponent<PetController>().pets = new[] { pet };
         // Whatever leaves this box has slipped past the player or dropped out of play.
         GameObject boundary = Obj("Boundary", player.transform);
