@@ -43,6 +43,7 @@ public static partial class Scenes
                 Label("LevelText-" + id, button.transform, "Level " + (w + 1) + "-" + (l + 1));
                 GameObject lockImage = Obj("Lock-" + id, button.transform);
                 lockImage.AddComponent<Image>();
+                Label("LockText-" + id, lockImage.transform, "Locked");
                 RunLoader(button, transition, 0, w, l);
                 AdventureUnlockController unlock = button.AddComponent<AdventureUnlockController>();
                 unlock.world = w;
