@@ -67,7 +67,7 @@ public static partial class Scenes
             GameObject pickup = game.powerups[i] = Host.Prefab("PowerUp-" + perkNames[i]);
             pickup.AddComponent<PerksController>().powerUpUI = indicators[i];
             Mover(pickup, 0.5f, false);
-            Lanes(pickup, -25);
+            Lanes(pickup, -25).willReset = true;   // a crate places its pickup itself
             Box(pickup, Vector3.one);
             pickup.layer = 2;
         }
@@ -306,7 +306,9 @@ public static partial class Scenes
         enemy.AddComponent<Rigidbody>();
         Box(enemy, Vector3.one);
         EnemyController controller = enemy.AddComponent<EnemyController>();
-        controller.element = 2 - world;          // world 0 earth, 1 water, 2 fire creatures
+        // World 0 earth, 1 water, 2 fire creatures, numbered as StatisticsController counts kills
+        // (0 water, 1 fire, 2 earth); weaknesses are numbered as the player's elements.
+        controller.element = new[] { 2, 0, 1 }[world];
         controller.weaknessElement = type % (world + 1);
         controller.type = type;
         controller.initialLife = type == 3 ? 60 : 30;
