@@ -8,6 +8,8 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
+namespace MenuTests;
+
 public class StartUpTests : GameTest
 {
     static string Day(int offset) => Convert.ToString(DateTime.Now.Date.AddDays(offset));
