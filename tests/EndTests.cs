@@ -151,9 +151,13 @@ public class SurvivalTests : EndTest
         Assert.Equal("0123", string.Concat(late.OrderBy(c => c)));
         Match portal = Regex.Match(screen, @"Portal-(\d)\(Clone\) lane (\d)");
         Assert.NotEqual(world, "World-" + portal.Groups[1].Value);
+        Func<int> pooled = () => UnityEngine.Host.SceneObjects.Count(o => Regex.IsMatch(o.name, @"^(Enemy-\d-\d|Rock|Boulder|Crate|Coins|PowerUp-)"));
+        int before = pooled();
         Run(new[] { "key up", "wait 0.1", "key down" }[int.Parse(portal.Groups[2].Value)]);
         WaitUntil(() => Session.Find("World-" + portal.Groups[1].Value) != null, 100);
         Assert.Null(Session.Find(world));
+        // What lay in the old world went back to the pool rather than going with it.
+        Assert.Equal(before, pooled());
     }
 
     [Fact]
