@@ -140,13 +140,19 @@ public class SurvivalTests : EndTest
         string world = World();
         var early = new System.Collections.Generic.HashSet<char>();
         var late = new System.Collections.Generic.HashSet<char>();
+        var kinds = new System.Collections.Generic.HashSet<string>();
         string screen = "";
         for (int i = 0; i < 150 && !screen.Contains("Portal-"); i++)
         {
             screen = Run("wait 1", "show");
-            foreach (Match m in Regex.Matches(screen, @"Enemies: Enemy-\d-(\d)"))
-                (Distance() < 480 ? early : late).Add(m.Groups[1].Value[0]);
+            foreach (Match m in Regex.Matches(screen, @"Enemies: Enemy-(\d)-(\d)"))
+            {
+                (Distance() < 480 ? early : late).Add(m.Groups[2].Value[0]);
+                kinds.Add(m.Groups[1].Value + m.Groups[2].Value);
+            }
         }
+        // With two more worlds unlocked, every world's enemies come.
+        Assert.Equal(12, kinds.Count);
         Assert.Equal(new[] { '0' }, early);
         Assert.Equal("0123", string.Concat(late.OrderBy(c => c)));
         Match portal = Regex.Match(screen, @"Portal-(\d)\(Clone\) lane (\d)");
