@@ -14,11 +14,6 @@ public abstract class EndTest : GameTest
         for (int i = 0; i < seconds && Session.Find(name) == null; i++) Run("wait 1");
     }
 
-    protected void WaitUntil(Func<bool> done, int steps = 100, string wait = "wait 0.1")
-    {
-        for (int i = 0; i < steps && !done(); i++) Run(wait);
-    }
-
     protected BossController Boss(string name, int world, params (string, int)[] saved)
     {
         DataManager.SetFloat("PlayerLife", 100000);
@@ -39,10 +34,6 @@ public abstract class EndTest : GameTest
     {
         for (int i = 0; i < taps; i++) Run("wait 1.6", "click Next");
     }
-
-    protected static string Bar(string name) => UnityEngine.Host.SceneObjects
-        .FirstOrDefault(o => o.name == name + "Fill" && o.activeInHierarchy && o.GetComponent<UnityEngine.UI.Image>().enabled)
-        ?.GetComponent<UnityEngine.UI.Image>().fillAmount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 }
 
 public class GameOverTests : EndTest
@@ -63,7 +54,7 @@ public class GameOverTests : EndTest
     {
         DataManager.SetFloat("PlayerLife", 200);
         StartRun(0, 1, 0, ("Coins", 1000));
-        WaitUntil(() => Shown("GameOverContent") != null, 60, "wait 1");
+        Until(() => Shown("GameOverContent") != null, 60, step: 1);
         Assert.Matches(@"^New Highest Combo: 0\n\nDistance Traveled: \d+m\n\nCoins Collected: \d+\n\nEnemies Defeated: 0$", Shown("GameOverContent"));
         Assert.Equal("Cost: 300", Shown("ResumeCost"));
         Assert.Null(Shown("Distance"));
@@ -77,7 +68,7 @@ public class GameOverTests : EndTest
         string distance = Shown("Distance");
         Run("wait 1");
         Assert.NotEqual(distance, Shown("Distance"));
-        WaitUntil(() => Shown("GameOverContent") != null, 60, "wait 1");
+        Until(() => Shown("GameOverContent") != null, 60, step: 1);
         Assert.Equal("Cost: 600", Shown("ResumeCost"));
         distance = Regex.Match(Shown("GameOverContent"), @"Distance Traveled: (\d+)").Groups[1].Value;
         Run("click Home");
@@ -160,7 +151,7 @@ public class SurvivalTests : EndTest
         Func<int> pooled = () => UnityEngine.Host.SceneObjects.Count(o => Regex.IsMatch(o.name, @"^(Enemy-\d-\d|Rock|Boulder|Crate|Coins|PowerUp-)"));
         int before = pooled();
         Run(new[] { "key up", "wait 0.1", "key down" }[int.Parse(portal.Groups[2].Value)]);
-        WaitUntil(() => Session.Find("World-" + portal.Groups[1].Value) != null, 100);
+        Until(() => Session.Find("World-" + portal.Groups[1].Value) != null, 10);
         Assert.Null(Session.Find(world));
         // What lay in the old world went back to the pool rather than going with it.
         Assert.Equal(before, pooled());
@@ -182,7 +173,7 @@ public class SurvivalTests : EndTest
     {
         StartRun(1, 0, 0, ("HighScore", 1000000), ("HighestComboSurvival", 1000));
         for (int i = 0; i < 30; i++) Run("wait 1", "tap Enemy-0-0", "tap Enemy-1-0", "tap Enemy-2-0");
-        WaitUntil(() => Shown("GameOverContent") != null, 120, "wait 1");
+        Until(() => Shown("GameOverContent") != null, 120, step: 1);
         string shown = Shown("GameOverContent");
         Match m = Regex.Match(shown, @"^Score: (\d+)\n\nDistance Reward: (\d+) added to score\n\nHighest Combo: (\d+)\n\nDistance Traveled: (\d+)m\n\nCoins Collected: \d+\n\nEnemies Defeated: (\d+)$");
         Assert.True(m.Success, shown);
@@ -213,12 +204,12 @@ public class BossTests : EndTest
         Assert.Contains("Boss: EarthBoss(Clone)", Screen());
         Assert.False(boss.IsArmorOn());
         Func<bool> rocks = () => UnityEngine.Host.SceneObjects.Any(o => o.name.StartsWith("EarthBoss-Rock"));
-        WaitUntil(rocks, 50);
+        Until(rocks, 5);
         Assert.True(rocks());
-        WaitUntil(() => boss.IsArmorOn(), 60);
+        Until(() => boss.IsArmorOn(), 6);
         Run("tap EarthBoss", "tap EarthBoss");
         Assert.Equal("1.00", Bar("BossLifeBar"));
-        WaitUntil(() => !boss.IsArmorOn(), 30);
+        Until(() => !boss.IsArmorOn(), 3);
         Run("tap EarthBoss");
         Assert.NotEqual("1.00", Bar("BossLifeBar"));
         Hit(boss, "EarthBoss", 0);
@@ -239,7 +230,7 @@ public class BossTests : EndTest
     {
         BossController boss = Boss("EarthBoss", 0, ("Coins", 1000), ("EarthForm-Unlocked", 1), ("BossKills", 1),
             ("World-1-Level-0-Unlocked", 1), ("Worlds-Unlocked", 1));
-        WaitUntil(() => Shown("GameOverContent") != null, 120, "wait 1");
+        Until(() => Shown("GameOverContent") != null, 120, step: 1);
         Assert.Equal("Cost: 900", Shown("ResumeCost"));
         Run("click GameOverResume");
         Assert.Equal(700, Saved("Coins"));
@@ -259,12 +250,12 @@ public class BossTests : EndTest
     {
         BossController boss = Boss("WaterBoss", 1, ("Worlds-Unlocked", 1));
         Run("wait 6", "key 1");
-        WaitUntil(() => !boss.IsArmorOn(), 60);
+        Until(() => !boss.IsArmorOn(), 6);
         Run("tap WaterBoss", "tap WaterBoss");
         Assert.Equal("1.00", Bar("BossLifeBar"));
         Run("key 2");
         Hit(boss, "WaterBoss", 0.6f);
-        WaitUntil(() => Session.Find("WaterBoss-Deform") != null, 200);
+        Until(() => Session.Find("WaterBoss-Deform") != null, 20);
         string hidden = Bar("BossLifeBar");
         Run("tap WaterBoss", "wait 2");
         Assert.True(float.Parse(Bar("BossLifeBar"), System.Globalization.CultureInfo.InvariantCulture) > float.Parse(hidden, System.Globalization.CultureInfo.InvariantCulture));
@@ -272,7 +263,7 @@ public class BossTests : EndTest
         GameObject shard = Session.Find("WaterBoss-IceShard");
         Run("key 1", "tap WaterBoss-IceShard");
         Assert.DoesNotContain(shard, UnityEngine.Host.SceneObjects);
-        WaitUntil(() => boss.IsActivated(), 80);
+        Until(() => boss.IsActivated(), 8);
         Run("key 2");
         Hit(boss, "WaterBoss", 0);
         Run("wait 0.1");
@@ -292,10 +283,10 @@ public class BossTests : EndTest
     {
         BossController boss = Boss("FireBoss", 2, ("Worlds-Unlocked", 2));
         Run("wait 6", "key 3");
-        WaitUntil(() => UnityEngine.Host.SceneObjects.Count(o => o.name == "FireBoss-Flame(Clone)") == 3, 150);
+        Until(() => UnityEngine.Host.SceneObjects.Count(o => o.name == "FireBoss-Flame(Clone)") == 3, 15);
         Assert.Null(Session.Find("FireBoss-Inferno"));
         Hit(boss, "FireBoss", 0.55f);
-        WaitUntil(() => Session.Find("FireBoss-Inferno") != null, 200);
+        Until(() => Session.Find("FireBoss-Inferno") != null, 20);
         Assert.NotNull(Session.Find("FireBoss-Inferno"));
         Hit(boss, "FireBoss", 0);
         Run("wait 0.1");
@@ -342,7 +333,7 @@ public class DialogTests : EndTest
         Assert.Equal("Ailow: Yeah, they will! Please select a power-up.", Shown("Dialog"));
         Assert.Contains("Nothing named Next", Run("wait 1.6", "click Next"));
         Assert.Contains("PowerUp-Ethereality(Clone) lane 1", Screen());
-        WaitUntil(() => Shown("PowerUpUI-Ethereality") != null, 100);
+        Until(() => Shown("PowerUpUI-Ethereality") != null, 10);
         Assert.Equal("Ethereality active", Shown("PowerUpUI-Ethereality"));
         Assert.Equal("Ailow: This bar is the duration bar. It indicates the duration of your power-up.", Shown("Dialog"));
         Page(3);
@@ -378,7 +369,7 @@ public class DialogTests : EndTest
             Page(hit == 0 ? 2 : 1);
             Run("wait 1.6");
             Assert.Null(Session.Find("Next"));
-            WaitUntil(() => Session.Find("Next") != null, 150);
+            Until(() => Session.Find("Next") != null, 15);
         }
         Assert.Equal(240, Live<PlayerController>("Player").getPlayerLife());
         Page(8);

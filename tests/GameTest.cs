@@ -84,6 +84,22 @@ public abstract class GameTest : IDisposable
     // What the screen shows: one line per Text, bar and object on the road.
     protected string Screen() => Run("show");
 
+    // The fill that the screen shows for a bar ("0.50"), or null while it is hidden.
+    protected string Bar(string name) => Screen().Split('\n').Where(l => l.StartsWith(name + " bar: "))
+        .Select(l => l.Substring(name.Length + 6).Trim()).FirstOrDefault();
+
+    // Steps the game (0.1 s at a time unless told), doing the action before each step, until the
+    // condition holds or the time is up; says whether it holds.
+    protected bool Until(Func<bool> done, float seconds = 30, Action each = null, float step = 0.1f)
+    {
+        for (int i = 0; i < seconds / step && !done(); i++)
+        {
+            each?.Invoke();
+            Run(FormattableString.Invariant($"wait {step}"));
+        }
+        return done();
+    }
+
     // The text an active Text of that name shows, or null.
     protected static string Shown(string name) => Session.Find(name)?.GetComponent<UnityEngine.UI.Text>()?.text;
 

@@ -19,17 +19,6 @@ public abstract class RunTest : GameTest
         StartRun(0, world, level, saved);
     }
 
-    // Steps 0.1 s at a time, doing the action before each step, until the condition holds.
-    protected bool Until(Func<bool> done, float seconds = 30, Action each = null)
-    {
-        for (int i = 0; i < seconds * 10 && !done(); i++)
-        {
-            each?.Invoke();
-            Run("wait 0.1");
-        }
-        return done();
-    }
-
     protected static float Ahead(GameObject g) => Session.Find("Player").transform.position.z - g.transform.position.z;
     protected static int Lane(GameObject g) => g.GetComponent<LaneController>().getCurrentLane();
     protected static IEnumerable<GameObject> Road(string prefix) => Host.SceneObjects.Where(g =>
@@ -38,8 +27,6 @@ public abstract class RunTest : GameTest
     protected static GameObject Nearest(string prefix, string tag = null) => Road(prefix).Where(g => (tag == null || g.CompareTag(tag))
         && Ahead(g) > 3 && !Road("PowerUp-").Any(p => p != g && Lane(p) == Lane(g) && Ahead(p) < Ahead(g))).OrderBy(Ahead).FirstOrDefault();
     protected static IEnumerable<GameObject> Enemies() => Road("Enemy-").Where(e => e.CompareTag("Enemy"));
-    protected static string Bar(string screen, string name) =>
-        screen.Split('\n').Where(l => l.StartsWith(name + " bar: ")).Select(l => l.Substring(name.Length + 6).Trim()).FirstOrDefault();
 
     protected void MoveTo(int lane)
     {
@@ -130,8 +117,8 @@ public class LevelRunTests : RunTest
         Assert.Matches("WorldObjects: (Rock|Boulder|Crate)-1", screen);
         Assert.DoesNotMatch("(Rock|Boulder|Crate)-[02]", screen);
         Assert.Contains("WorldObjects: Coins-", screen);
-        Assert.InRange(float.Parse(Bar(Screen(), "ProgressBar")), 0.1f, 0.99f);
-        Assert.NotNull(Bar(Screen(), "LifeBar"));
+        Assert.InRange(float.Parse(Bar("ProgressBar")), 0.1f, 0.99f);
+        Assert.NotNull(Bar("LifeBar"));
         Assert.InRange(Camera.main.WorldToViewportPoint(player.position).x, 0.2f, 0.3f);
     }
 
@@ -152,7 +139,7 @@ public class LevelRunTests : RunTest
         }
         Assert.Equal(new[] { 0, 1, 2 }, types.OrderBy(t => t));
         Assert.Equal(start - spawned, Game.Target());
-        Assert.Equal(((float)Game.Target() / start).ToString("0.00"), Bar(Screen(), "ProgressBar"));
+        Assert.Equal(((float)Game.Target() / start).ToString("0.00"), Bar("ProgressBar"));
     }
 
     [Fact]
@@ -278,7 +265,7 @@ public class CollisionTests : RunTest
         Play(1, 0, 1000);
         Assert.Equal(40, Meet(Await("Rock-1")));
         Assert.Equal(30, Meet(Await("Enemy-1-0")));
-        Assert.Equal((Player.getPlayerLife() / 1000).ToString("0.00"), Bar(Screen(), "LifeBar"));
+        Assert.Equal((Player.getPlayerLife() / 1000).ToString("0.00"), Bar("LifeBar"));
     }
 
     [Fact]
@@ -368,13 +355,13 @@ public class PowerUpTests : RunTest
                 continue;
             }
             Assert.Equal(kind + " active", Shown("PowerUpUI-" + kind));
-            Assert.Equal("1.00", Bar(Screen(), "DurationBar"));
+            Assert.Equal("1.00", Bar("DurationBar"));
             Assert.True(effects[kind]());
             Run("wait 6");
-            Assert.InRange(float.Parse(Bar(Screen(), "DurationBar")), 0.45f, 0.55f);
+            Assert.InRange(float.Parse(Bar("DurationBar")), 0.45f, 0.55f);
             Assert.True(Until(() => Player.PerkDuration == 0, 10, Shun));
             Run("wait 0.1");
-            Assert.Null(Bar(Screen(), "DurationBar"));
+            Assert.Null(Bar("DurationBar"));
             Assert.Null(Shown("PowerUpUI-" + kind));
             Assert.False(effects[kind]());
             perks++;
@@ -395,7 +382,7 @@ public class AbilityTests : RunTest
         Run("click EarthForm");
         Assert.Equal("EarthForm!", Shown("EarthFormEffect"));
         Assert.Equal("0", Shown("EarthFormChargeCount"));
-        Assert.Equal("1.00", Bar(Screen(), "ArmorBar"));
+        Assert.Equal("1.00", Bar("ArmorBar"));
         float life = Player.getPlayerLife();
         for (int i = 0; i < 20 && Player.Armor > 0; i++)
         {
@@ -406,7 +393,7 @@ public class AbilityTests : RunTest
             if (lost == 0) continue;
             Assert.Equal(40, lost);
             Assert.True(Player.Armor == 0 || Player.getPlayerLife() == life);
-            Assert.Equal(Player.Armor > 0 ? (Player.Armor / 150).ToString("0.00") : null, Bar(Screen(), "ArmorBar"));
+            Assert.Equal(Player.Armor > 0 ? (Player.Armor / 150).ToString("0.00") : null, Bar("ArmorBar"));
         }
         Assert.Equal(life - 10, Player.getPlayerLife());
     }
@@ -422,7 +409,7 @@ public class AbilityTests : RunTest
         Assert.NotNull(Session.Find("Berserk(Clone)"));
         Assert.Equal(60, Player.getPlayerDamage());
         Run("wait 14");
-        Assert.Null(Bar(Screen(), "DurationBar"));
+        Assert.Null(Bar("DurationBar"));
         Assert.Equal(30, Player.getPlayerDamage());
     }
 
