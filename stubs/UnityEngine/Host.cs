@@ -71,16 +71,21 @@ namespace UnityEngine
             for (int i = (int)Math.Round(seconds / Step0); i > 0; i--) Frame();
         }
 
-        public static void PressKey(string key) => nextKeys.Add(key);
+        // As in Unity, the Start calls pending from the last frame (a scene just loaded) run before input is handled.
+        public static void PressKey(string key) { StartPass(); nextKeys.Add(key); }
 
         public static void Touch(Vector2 screenPoint)
-            => nextTouches.Add(new UnityEngine.Touch { position = screenPoint, phase = TouchPhase.Began });
+        {
+            StartPass();
+            nextTouches.Add(new UnityEngine.Touch { position = screenPoint, phase = TouchPhase.Began });
+        }
 
         /// <summary>OnPointerDown on the object's active, enabled handlers. As in Unity, what they destroy or load
         /// takes effect at the end of the frame, after the button's OnClick calls.</summary>
         public static void Click(GameObject go)
         {
             if (go == null) { LogError("Click: no such object"); return; }
+            StartPass();
             var data = new PointerEventData { position = Camera.main != null ? ScreenPoint(go.transform.position) : (Vector2)go.transform.position };
             foreach (var c in go.components.ToArray())
                 if (c is IPointerDownHandler h && !c.destroyed && go.Live && (!(c is Behaviour b) || b.enabled))
