@@ -47,7 +47,7 @@ public static partial class Scenes
         string[] touchNames = { "Fire", "Water", "Earth", "Berserk" };
         for (int i = 0; i < 4; i++)
         {
-            touches[i] = Effect(touchNames[i]);
+            touches[i] = Effect("TouchEffect-" + touchNames[i]);   // not the element buttons' names
             touches[i].tag = "Touch";
             touches[i].AddComponent<TouchObject>().lifetime = 0.2f;
             Box(touches[i], new Vector3(1.5f, 30, 1.5f));

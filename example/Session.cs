@@ -113,7 +113,8 @@ public class Session
         output.WriteLine("Sound volume: " + AudioListener.volume.ToString("0.0", CultureInfo.InvariantCulture));
         GameObject player = GameObject.FindWithTag("Player");
         if (player == null) return;
-        output.WriteLine("Player: lane " + player.GetComponent<PlayerController>().getCurrentLane());
+        PlayerController playerController = player.GetComponent<PlayerController>();
+        output.WriteLine("Player: lane " + playerController.getCurrentLane() + ", " + new[] { "fire", "water", "earth" }[playerController.getCurrentElement()]);
         // The boss and the enemies wherever they are (the dialogs keep their own), then what lies on
         // the road.
         GameObject road = GameObject.FindWithTag("WorldObjects");

@@ -229,7 +229,7 @@ public class TapTests : RunTest
         Assert.True(Until(() => (enemy = Session.Find("Enemy-1-2")) != null
             && !Enemies().Any(e => e != enemy && Lane(e) == Lane(enemy) && Math.Abs(Ahead(e) - Ahead(enemy)) < 2), 60));
         Run("tap Enemy-1-2");
-        Assert.NotNull(Session.Find("Fire(Clone)"));
+        Assert.NotNull(Session.Find("TouchEffect-Fire(Clone)"));
         Assert.False(enemy.activeSelf);
         Assert.Equal("30", Shown("Score"));
     }
@@ -406,7 +406,7 @@ public class AbilityTests : RunTest
         Run("key 2", "click FireForm");
         Assert.Equal("FireForm!", Shown("FireFormEffect"));
         Kill(Game.getEnemiesDefeated() + 1);
-        Assert.NotNull(Session.Find("Berserk(Clone)"));
+        Assert.NotNull(Session.Find("TouchEffect-Berserk(Clone)"));
         Assert.Equal(60, Player.getPlayerDamage());
         Run("wait 14");
         Assert.Null(Bar("DurationBar"));
