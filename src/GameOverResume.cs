@@ -24,7 +24,7 @@ public class GameOverResume : MonoBehaviour, IPointerDownHandler{
 		gameController = GameObject.FindWithTag ("GameController").GetComponent <GameController> ();
 		gameOverUI = GameObject.FindWithTag ("GameOverUI");
 
-		// The shown cost triples once a boss has spawned: ResumeCost 300 shows 900.
+		// The cost, shown and charged, triples once a boss has spawned: ResumeCost 300 costs 900.
 		if (gameController.HasBossSpawned) {
 			cost = 3 * DataManager.GetInt ("ResumeCost", 300);
 		} else {
@@ -39,8 +39,8 @@ public class GameOverResume : MonoBehaviour, IPointerDownHandler{
 
 	private void ResumeGame() {
 		// With too few coins the tap does nothing.
-		if (DataManager.GetInt ("Coins", 0) >= DataManager.GetInt ("ResumeCost", 300)) {
-			DataManager.SetInt ("Coins", DataManager.GetInt ("Coins", 0) - DataManager.GetInt ("ResumeCost", 300));
+		if (DataManager.GetInt ("Coins", 0) >= cost) {
+			DataManager.SetInt ("Coins", DataManager.GetInt ("Coins", 0) - (int)cost);
 			// Each resume doubles the stored cost: 300, 600, 1200. Being stored, it carries into
 			// later runs.
 			DataManager.SetInt ("ResumeCost", DataManager.GetInt ("ResumeCost", 300) * 2);

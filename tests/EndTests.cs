@@ -232,8 +232,12 @@ public class BossTests : EndTest
             ("World-1-Level-0-Unlocked", 1), ("Worlds-Unlocked", 1));
         Until(() => Shown("GameOverContent") != null, 120, step: 1);
         Assert.Equal("Cost: 900", Shown("ResumeCost"));
+        DataManager.SetInt("Coins", 500);
         Run("click GameOverResume");
-        Assert.Equal(700, Saved("Coins"));
+        Assert.Equal((500, "Cost: 900"), (Saved("Coins"), Shown("ResumeCost")));
+        DataManager.SetInt("Coins", 1000);
+        Run("click GameOverResume");
+        Assert.Equal(100, Saved("Coins"));
         Assert.Equal(600, Saved("ResumeCost"));
         Run("wait 3.2");
         Hit(boss, "EarthBoss", 0);
