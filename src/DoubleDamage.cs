@@ -36,8 +36,7 @@ public class DoubleDamage : MonoBehaviour {
             Activate();
 
             other.GetComponent<PerksController>().InstantiateUI();
-            // This pickup is destroyed rather than returned to the pool.
-            Destroy(other.gameObject);
+            other.GetComponent<PerksController>().Repool();
         }
     }
 

@@ -349,6 +349,7 @@ public class PowerUpTests : RunTest
         {
             string kind = pickup.name.Substring(8).Replace("(Clone)", "");
             float coins = Meet(pickup, () => Game.Coins);
+            Assert.True(pickup && !pickup.activeSelf && pickup.transform.parent.CompareTag("ObjectPooler"));   // back in the pool
             if (kind == "AdditionalCoins")
             {
                 Assert.Equal(400, coins);
