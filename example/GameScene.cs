@@ -14,7 +14,7 @@ public static partial class Scenes
     static GameObject gameDeath, gameCoinEffect, gameObstacleDestroy, gameIceDestroy, gameExplosion;
 
     static readonly string[] perkNames = { "AdditionalCoins", "DoubleDamage", "Ethereality", "Regen", "CoinCollision" };
-    static readonly string[] elementNames = { "Fire", "Water", "Earth" };   // ElementController types 0, 1, 2
+    internal static readonly string[] elementNames = { "Fire", "Water", "Earth" };   // ElementController types 0, 1, 2
 
     static void BuildGame()
     {

@@ -114,7 +114,7 @@ public class Session
         GameObject player = GameObject.FindWithTag("Player");
         if (player == null) return;
         PlayerController playerController = player.GetComponent<PlayerController>();
-        output.WriteLine("Player: lane " + playerController.getCurrentLane() + ", " + new[] { "fire", "water", "earth" }[playerController.getCurrentElement()]);
+        output.WriteLine("Player: lane " + playerController.getCurrentLane() + ", " + Scenes.elementNames[playerController.getCurrentElement()].ToLower());
         // The boss and the enemies wherever they are (the dialogs keep their own), then what lies on
         // the road.
         GameObject road = GameObject.FindWithTag("WorldObjects");

@@ -71,9 +71,10 @@ namespace UnityEngine
             for (int i = (int)Math.Round(seconds / Step0); i > 0; i--) Frame();
         }
 
-        // As in Unity, the Start calls pending from the last frame (a scene just loaded) run before input is handled.
-        public static void PressKey(string key) { StartPass(); nextKeys.Add(key); }
+        public static void PressKey(string key) => nextKeys.Add(key);   // read in the next Frame, after its Start calls
 
+        /// <summary>As in Unity, Touch and Click first run the Start calls pending from the last frame (a scene just
+        /// loaded), so the pointer-down handlers that the host calls next meet started behaviours.</summary>
         public static void Touch(Vector2 screenPoint)
         {
             StartPass();
