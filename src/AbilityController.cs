@@ -57,8 +57,9 @@ public class AbilityController : MonoBehaviour {
                 setChargeValue();
             }
 
-            // Exact equality: the charge is granted only when the enemy count lands on the target.
-            if (targetChargeValue - gameController.getEnemiesDefeated() == 0)
+            // The charge is granted once the enemy count reaches the target, also when several
+            // enemies fall in one frame and the count passes it.
+            if (targetChargeValue - gameController.getEnemiesDefeated() <= 0)
             {
                 hasSet = false;
                 IncreaseCharge(1);

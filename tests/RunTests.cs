@@ -428,6 +428,20 @@ public class AbilityTests : RunTest
         Assert.True(Player.getPlayerLife() > life);
         Assert.True(Until(() => !Player.IsEthereal, 13));
     }
+
+    [Fact]
+    public void TwoKillsInOneFramePastTheTargetStillCharge()
+    {
+        Play(1, 0, 5000, ("WaterForm-Status", 1), ("WaterForm-Unlocked", 1), ("WaterForm-Level", 3));
+        Kill(6);
+        Assert.Equal(6, Game.getEnemiesDefeated());
+        GameObject[] two = null;
+        Assert.True(Until(() => (two = Enemies().Where(e => Ahead(e) > 1 && Ahead(e) < 8).Take(2).ToArray()).Length == 2, 30));
+        foreach (GameObject enemy in two) Host.Touch(Host.ScreenPoint(enemy.transform.position));   // two fingers at once
+        Run("wait 0.02");
+        Assert.Equal(8, Game.getEnemiesDefeated());
+        Assert.Equal("1", Shown("WaterFormChargeCount"));
+    }
 }
 
 public class ComboTests : RunTest
