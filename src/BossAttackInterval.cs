@@ -27,9 +27,7 @@ public class BossAttackInterval
                 interval = UnityEngine.Random.Range(secondaryMinInterval, secondaryMaxInterval);
                 break;
             case 2:
-                // The special attack uses the secondary bounds; specialMin and specialMax are
-                // never read.
-                interval = UnityEngine.Random.Range(secondaryMinInterval, secondaryMaxInterval);
+                interval = UnityEngine.Random.Range(specialMinInterval, specialMaxInterval);
                 break;
         }
         return interval;

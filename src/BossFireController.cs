@@ -79,7 +79,10 @@ public class BossFireController : MonoBehaviour
                 }
                 else
                 {
-                    attack = Random.Range(0, 2);
+                    if (attack == 2)
+                    {
+                        attack = Random.Range(0, 2);
+                    }
                     Instantiate(attacks[attack]);
                 }
 

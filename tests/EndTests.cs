@@ -283,6 +283,15 @@ public class BossTests : EndTest
     }
 
     [Fact]
+    public void FireBossKeepsThePickedAttackSoAtFullLifeItsStreamComesByItsChance()
+    {
+        Boss("FireBoss", 2, ("Worlds-Unlocked", 2));
+        var attacks = new System.Collections.Generic.HashSet<GameObject>();
+        Assert.True(Until(() => attacks.Count >= 15, 120, () => attacks.UnionWith(UnityEngine.Host.SceneObjects.Where(o => o.name.StartsWith("FireBoss-Fireball") || o.name.StartsWith("FireBoss-FlameStream")))));
+        Assert.InRange(attacks.Count(o => o.name.StartsWith("FireBoss-FlameStream")), 1, 6);   // a chance of 0.3, not a coin toss
+    }
+
+    [Fact]
     public void FireBossStreamsFlamesAddsItsInfernoAndChainsCutScenes11And12()
     {
         BossController boss = Boss("FireBoss", 2, ("Worlds-Unlocked", 2));
