@@ -90,9 +90,10 @@ public class CutScene11Manager : CutSceneController {
 	void Update () {
 		// The animator drives the staging from the current tap count.
 		animator.SetInteger("taps", taps);
-		if(taps > conversation.Length){
-			// This condition stays true every frame until the destroy takes effect, so Exit may be
-			// started more than once.
+		if(taps > conversation.Length && !isExiting){
+			// This condition stays true every frame until the destroy takes effect, so isExiting
+			// keeps Exit from starting more than once.
+			isExiting = true;
 			StartCoroutine( Exit( 1.8f ));
 		}
 		

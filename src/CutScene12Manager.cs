@@ -60,7 +60,8 @@ public class CutScene12Manager : CutSceneController {
 
 	void Update () {
 		animator.SetInteger("taps", taps);
-		if(taps > conversation.Length){
+		if(taps > conversation.Length && !isExiting){
+			isExiting = true;
 			// The 3.1 s unscaled delay leaves time for the final animation while the game is
 			// paused.
 			StartCoroutine( Exit( 3.1f ));

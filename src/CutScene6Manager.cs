@@ -68,7 +68,8 @@ public class CutScene6Manager : CutSceneController {
 
 		// taps starts at 1 and shows conversation[taps - 1], so the last line shows at taps ==
 		// Length and one more tap starts the exit.
-		if(taps > conversation.Length){
+		if(taps > conversation.Length && !isExiting){
+			isExiting = true;
 			StartCoroutine(Exit(1.8f));
 		}
 		UpdateDialog();

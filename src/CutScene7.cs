@@ -66,7 +66,8 @@ public class CutScene7 : CutSceneController {
 		animator.SetInteger("taps", taps);
 
 		// Line n shows at taps == n + 1 - 1. Once taps passes Length, the exit starts.
-		if(taps > conversation.Length){
+		if(taps > conversation.Length && !isExiting){
+			isExiting = true;
 			StartCoroutine(Exit(2f));
 		}
 		UpdateDialog();

@@ -77,8 +77,8 @@ public class CutScene8Manager : CutSceneController {
 	void Update () {
 		animator.SetInteger("taps", taps);
 
-		if(taps > conversation.Length){
-
+		if(taps > conversation.Length && !isExiting){
+			isExiting = true;
 			StartCoroutine(Exit(1.6f));
 		}
 		UpdateDialog();

@@ -20,6 +20,10 @@ public class CutSceneController : MonoBehaviour {
 	protected int taps = 1;
 	protected float tapInterval = 1.5f; // cutscene tap speed
 	protected bool canTap = true;
+	/// <summary>
+	/// Set when a timed exit starts, so it starts once while the last tap stays counted.
+	/// </summary>
+	protected bool isExiting;
 
 	public void UpdateDialog(){
 		// Only taps 1..Length show a line. Past the end, the last line stays on screen.
