@@ -142,8 +142,10 @@ public class LaneMovementController : MonoBehaviour
         {
             isActivated = false;
 
-            // Stops AbnormalMovement; hasMoved keeps its value.
+            // Stops AbnormalMovement and drops a move in progress, so a reuse starts from its
+            // new lane.
             StopAllCoroutines();
+            hasMoved = false;
         }  
     }
 

@@ -299,6 +299,36 @@ public class CollisionTests : RunTest
     }
 
     [Fact]
+    public void WaterAbnormalEnemyTakenMidMoveComesBackOnItsNewLane()
+    {
+        Play(1, 2, 100000);
+        Run("key 2");
+        Func<GameObject, bool> onLane = e =>
+        {
+            LaneController lane = e.GetComponent<LaneController>();
+            return Math.Abs(e.transform.position.x - lane.getLane(lane.getCurrentLane()).transform.position.x - lane.heightPad) < 0.01f;
+        };
+        var taken = new HashSet<GameObject>();   // taken mid-move, not yet back from the pool
+        int back = 0;
+        for (int i = 0; i < 5000 && back < 3; i++)
+        {
+            foreach (GameObject e in Road("Enemy-1-1").Where(taken.Contains).ToList())
+            {
+                // Back from the pool: on its new lane, with no move of its last use going on.
+                Assert.False(e.GetComponent<LaneMovementController>().HasMoved());
+                Assert.True(onLane(e));
+                taken.Remove(e);
+                back++;
+            }
+            GameObject moving = Road("Enemy-1-1").FirstOrDefault(e => e.GetComponent<LaneMovementController>().HasMoved() && Ahead(e) > 1 && Ahead(e) < 8);
+            if (moving != null) Host.Touch(Host.ScreenPoint(moving.transform.position));
+            Run("wait 0.02");
+            if (moving != null && !moving.activeSelf) taken.Add(moving);
+        }
+        Assert.Equal(3, back);
+    }
+
+    [Fact]
     public void WaterAbnormalEnemyChangesLanesAndEarthAbnormalGetsAHigherSpeedCap()
     {
         Play(1, 2, 5000);
