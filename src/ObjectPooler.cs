@@ -188,7 +188,7 @@ public class ObjectPooler : MonoBehaviour
 
     /// <summary>
     /// Returns the first inactive instance whose name, with Unity's "(Clone)" suffix removed,
-    /// equals objectName exactly. If none is free, objectInstance stays null and SetActive throws.
+    /// equals objectName exactly. If none is free, a copy of one of them joins the pool.
     /// </summary>
     public GameObject getPoolObject(string objectName)
     {
@@ -204,21 +204,28 @@ public class ObjectPooler : MonoBehaviour
             }
         }
 
+        if (objectInstance == null)
+        {
+            objectInstance = Instantiate(objectPool.Find(pooled => pooled.name.Replace("(Clone)", string.Empty).Equals(objectName)));
+            objectInstance.transform.SetParent(transform);
+            objectPool.Add(objectInstance);
+        }
+
         objectInstance.SetActive(true);
 
         return objectInstance;
     }
 
     /// <summary>
-    /// Matches by substring. The first name contained in objectName wins, so "ObstacleDestroy" is
-    /// tested before "ObstacleDestroy-Ice" and also matches it. If nothing matches, the previous
+    /// Matches by substring, from the last name to the first, so "ObstacleDestroy-Ice" is tested
+    /// before "ObstacleDestroy", which it also contains. If nothing matches, the previous
     /// animationId is reused.
     /// </summary>
     public GameObject getAnimation(string objectName)
     {
         GameObject objectInstance = null;
 
-        for (int i = 0; i < animationNames.Length; i++)
+        for (int i = animationNames.Length - 1; i >= 0; i--)
         {
             if (objectName.Contains(animationNames[i]))
             {
@@ -228,9 +235,8 @@ public class ObjectPooler : MonoBehaviour
         }
 
         objectInstance = animationLists[animationId][currentAnimation[animationId]];
-        // The index wraps once it reaches Count - 2, so the last instance of each list is never
-        // handed out. With 5 instances it cycles 0,1,2,3,0.
-        if (currentAnimation[animationId] >= animationLists[animationId].Count - 2)
+        // The index wraps after the last instance. With 5 instances it cycles 0,1,2,3,4,0.
+        if (currentAnimation[animationId] >= animationLists[animationId].Count - 1)
         {
             currentAnimation[animationId] = 0;
         }
@@ -262,7 +268,7 @@ public class ObjectPooler : MonoBehaviour
         }
 
         objectInstance = touchEffectLists[touchId][currentTouchEffect[touchId]];
-        if (currentTouchEffect[touchId] >= touchEffectLists[touchId].Count - 2)
+        if (currentTouchEffect[touchId] >= touchEffectLists[touchId].Count - 1)
         {
             currentTouchEffect[touchId] = 0;
         }

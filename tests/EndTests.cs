@@ -267,6 +267,7 @@ public class BossTests : EndTest
         GameObject shard = Session.Find("WaterBoss-IceShard");
         Run("key 1", "tap WaterBoss-IceShard");
         Assert.DoesNotContain(shard, UnityEngine.Host.SceneObjects);
+        Assert.NotNull(Session.Find("ObstacleDestroy-Ice"));
         Until(() => boss.IsActivated(), 8);
         Run("key 2");
         Hit(boss, "WaterBoss", 0);
