@@ -121,7 +121,7 @@ public class StatisticsController : MonoBehaviour {
 		// Only the difference from savedCoins is added to the stored balance. For example, Coins
 		// 50 with savedCoins 0 adds 50.
 		int coins = gameController.Coins - savedCoins;
-		savedCoins = coins;
+		savedCoins = gameController.Coins;
 		DataManager.SetCurrentInt ("Coins", DataManager.GetCurrentInt ("Coins", 0) + coins);
 	}
 
