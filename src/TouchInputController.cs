@@ -18,9 +18,11 @@ public class TouchInputController : MonoBehaviour {
 	}
 
 
-	void FixedUpdate () {
+	// Touches last one frame, so they are read once a frame; while the game is paused they are
+	// ignored.
+	void Update () {
 
-		if (Input.touchCount > 0) { 
+		if (Input.touchCount > 0 && Time.timeScale > 0) { 
 			foreach (Touch touch in Input.touches) {
 
 				Ray ray = Camera.main.ScreenPointToRay (touch.position);

@@ -292,7 +292,7 @@ public class CollisionTests : RunTest
             Run("wait 0.02");
         }
         float life = Player.getPlayerLife();
-        Run("tap Enemy-2-1");
+        Run("tap Enemy-2-1", "wait 0.02");   // the explosion placed by the tap meets the player in the next physics step
         Assert.False(enemy.activeSelf);
         Assert.NotNull(Session.Find("Enemy-FireAbnormalDeath"));
         Assert.Equal(40, life - Player.getPlayerLife());
