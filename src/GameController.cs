@@ -186,7 +186,7 @@ public class GameController : MonoBehaviour {
         // gives 3 or 4.
         enemySpawn.spawnCount = (int)UnityEngine.Random.Range(enemySpawn.minSpawnCount + getEnemySpawnIncrease(), Mathf.Clamp(enemySpawn.minSpawnCount + getEnemySpawnIncrease() + gameSpeed.getIncrement()*enemySpawn.spawnIncrementMultiplier, 0, enemySpawn.maxSpawnCount)); // set the number of spawning enemies
 
-        for (int i = 0; i < enemySpawn.spawnCount; i++)
+        for (int i = 0; i < enemySpawn.spawnCount && (hasBossSpawned || getTotalEnemyCount(0) > 0); i++)
         { // as long as i is smaller than the number of spawning enemies. It will spawn the enemies until it reaches the limit 
             bool moveNext = false;
             int enemyType = 0;
@@ -199,7 +199,7 @@ public class GameController : MonoBehaviour {
                 enemy = enemies[UnityEngine.Random.Range(enemySpawn.instanceStart, enemySpawn.instanceLimit)];
                 enemyType = enemy.GetComponent<EnemyController>().type;
                 // After the boss appears only type 0 is picked; before that only types with budget
-                // left, so an exhausted budget with no matching prefab loops forever.
+                // left, and the wave ends once no budget is left.
                 if (hasBossSpawned)
                 {
                     if (enemyType == 0)
@@ -262,9 +262,8 @@ public class GameController : MonoBehaviour {
         yield return new WaitForSeconds(powerUpSpawn.WaveInterval);
 		while(!hasBossSpawned && enemySpawn.totalEnemyCount > enemySpawn.maxSpawnCount) {
             if (powerUpSpawn.WillSpawn) {
-                // The exclusive upper bound Length - 1 means the last power-up entry is never
-                // chosen.
-                GameObject powerup = objectPooler.getPoolObject(powerups[UnityEngine.Random.Range(0, powerups.Length - 1)].name);
+                // The integer Range excludes its upper bound, so Length lets every entry be chosen.
+                GameObject powerup = objectPooler.getPoolObject(powerups[UnityEngine.Random.Range(0, powerups.Length)].name);
                 powerup.transform.parent = worldObjects.transform;
             }
             yield return new WaitForSeconds(powerUpSpawn.WaveInterval);

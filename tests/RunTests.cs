@@ -399,6 +399,14 @@ public class PowerUpTests : RunTest
         }
         Assert.True(perks > 0);
     }
+
+    [Fact]
+    public void TheLastPowerUpInTheTableComesDownTheRoadToo()
+    {
+        DataManager.SetFloat("PlayerLife", 1000000);
+        StartRun(1, 0, 0);   // no crate is tapped, so every pickup comes from the road's spawns
+        Assert.True(Until(() => Road("PowerUp-CoinCollision").Any(), 400, step: 0.5f));
+    }
 }
 
 public class AbilityTests : RunTest
