@@ -67,8 +67,11 @@ public static  class SaveLoadManager {
 			
 			// "as" yields null for any other root type. DataManager then keeps its in-memory
 			// values.
-			objectsList = formatter.Deserialize(stream) as List<object>;
-			stream.Close();															// close the session for safety purposes
+			try {
+				objectsList = formatter.Deserialize(stream) as List<object>;
+			} finally {
+				stream.Close();														// close the session for safety purposes
+			}
 		}else{
 			objectsList = null;
 			
